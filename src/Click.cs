@@ -38,6 +38,11 @@ public class Click : MonoBehaviour
     {
         return m_UserAnswer;
     }
+    // The picks are static: a newly loaded scene starts with empty slots, as after reset.
+    void Start()
+    {
+        m_UserAnswer = new[] { 99, 99, 99 };
+    }
     void Update()
     {
         

@@ -109,5 +109,6 @@ public class GameTests
         // The new Twinkle starts and brings new fruits to the front.
         Run(1);
         Assert.Equal(3, Chosen().Length);
+        Assert.Equal(new[] { 99, 99, 99 }, Click.getAnswer());
     }
 }
