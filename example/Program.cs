@@ -25,6 +25,7 @@ public static class Program
         var markers = new[] { "Btn1", "Btn2", "Btn3" }.Select(name => new GameObject(name) { tag = "Btn" }).ToArray();
         return () =>
         {
+            // Each load starts a round.
             s_Sprites.Clear();
             s_Seconds = 0;
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };

@@ -108,7 +108,7 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         public Transform transform { get; }
-        private readonly List<Component> m_Components = new List<Component>();
+        internal readonly List<Component> m_Components = new List<Component>();
 
         /// <summary>
         /// Joins the loaded scene; made before the first load, it stays out of every scene, as an asset.
@@ -128,8 +128,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => m_Components.OfType<T>().FirstOrDefault();
-
-        internal IEnumerable<Component> Components => m_Components;
 
         public static GameObject Find(string name) => Engine.s_Scene.FirstOrDefault(o => o.name == name.TrimStart('/'));
 
@@ -206,7 +204,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Input.s_Down = click.HasValue;
             Input.mousePosition = click ?? Input.mousePosition;
-            var behaviours = s_Scene.SelectMany(o => o.Components).OfType<MonoBehaviour>().ToList();
+            var behaviours = s_Scene.SelectMany(o => o.m_Components).OfType<MonoBehaviour>().ToList();
             foreach (var behaviour in behaviours.Where(b => !b.m_Started))
             {
                 behaviour.m_Started = true;
