@@ -11,7 +11,7 @@ public class Click : MonoBehaviour
     //사용자 정답
     private static int[] m_UserAnswer = new[] { 99, 99, 99 };
     //기본 회전값 쿼터니언
-    private Quaternion m_DefaultRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+    private Quaternion m_DefaultRotation = new Quaternion(0.0f, 0.0f, 0.0f, 1.0f);
     public GameObject Btn1;
     public GameObject Btn2;
     public GameObject Btn3;
