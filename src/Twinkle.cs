@@ -134,12 +134,12 @@ public class Twinkle : MonoBehaviour
     private void ShowAnswer()
     {
         int[] userAnswer = Click.getAnswer();
-        if(userAnswer[0] == m_NextTurnFruit[0]) { var obj = GameObject.Find("/correct").GetComponent<SpriteRenderer>().color = Color.white; }
-        else { var obj = GameObject.Find("/wrong").GetComponent<SpriteRenderer>().color = Color.white; }
-        if (userAnswer[1] == m_NextTurnFruit[1]) { var obj = GameObject.Find("/correct (1)").GetComponent<SpriteRenderer>().color = Color.white; }
-        else { var obj = GameObject.Find("/wrong (1)").GetComponent<SpriteRenderer>().color = Color.white; }
-        if (userAnswer[2] == m_NextTurnFruit[2]) { var obj = GameObject.Find("/correct (2)").GetComponent<SpriteRenderer>().color = Color.white; }
-        else { var obj = GameObject.Find("/wrong (2)").GetComponent<SpriteRenderer>().color = Color.white; }
+        if(userAnswer[0] == m_NextTurnFruit[0]) { GameObject.Find("/correct").GetComponent<SpriteRenderer>().color = Color.white; }
+        else { GameObject.Find("/wrong").GetComponent<SpriteRenderer>().color = Color.white; }
+        if (userAnswer[1] == m_NextTurnFruit[1]) { GameObject.Find("/correct (1)").GetComponent<SpriteRenderer>().color = Color.white; }
+        else { GameObject.Find("/wrong (1)").GetComponent<SpriteRenderer>().color = Color.white; }
+        if (userAnswer[2] == m_NextTurnFruit[2]) { GameObject.Find("/correct (2)").GetComponent<SpriteRenderer>().color = Color.white; }
+        else { GameObject.Find("/wrong (2)").GetComponent<SpriteRenderer>().color = Color.white; }
     }
 
     /// <summary>
