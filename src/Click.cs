@@ -19,18 +19,18 @@ public class Click : MonoBehaviour
     /// tag is the fruit index 0 to 6. currentNum picks which marker prefab (Btn1, Btn2 or Btn3) is
     /// placed at the hit point, so it shows the pick's position in the sequence.
     /// </summary>
-    private void AddNumber(int currentNum,Vector3 mousePosition, int tag)
+    private void AddNumber(int currentNum,Vector3 hitPoint, int tag)
     {
         // Picks beyond the third are ignored. The caller still increments m_AnswerNum, so the
         // count can pass 3 while nothing is written.
         if (currentNum >= m_MaxAnswer) return;
         m_UserAnswer[m_AnswerNum] = tag;
         if (currentNum == 0)
-            Instantiate(Btn1, mousePosition, m_DefaultRotation);
+            Instantiate(Btn1, hitPoint, m_DefaultRotation);
         else if (currentNum == 1)
-            Instantiate(Btn2, mousePosition, m_DefaultRotation);
+            Instantiate(Btn2, hitPoint, m_DefaultRotation);
         else if (currentNum == 2)
-            Instantiate(Btn3, mousePosition, m_DefaultRotation);
+            Instantiate(Btn3, hitPoint, m_DefaultRotation);
         else
             m_UserAnswer[m_AnswerNum] = 99;
     }
