@@ -85,7 +85,7 @@ public class Click : MonoBehaviour
                 // Reset empties all three slots, removes every object tagged "Btn" and restarts
                 // counting at the first position.
                 if (hit.collider.gameObject.tag == "reset") {
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < m_MaxAnswer; i++)
                         m_UserAnswer[i] = 99;
                     var Btndes = GameObject.FindGameObjectsWithTag("Btn");
                     foreach (var a in Btndes)
